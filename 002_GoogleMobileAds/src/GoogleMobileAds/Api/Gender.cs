@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown is the first member, so default(Gender) is Unknown.
+        /// </summary>
+        Unknown,
+        Male,
+        Female,
+    }
+}

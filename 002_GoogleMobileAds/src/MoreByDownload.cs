@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections;
+ 
+public class MoreByDownload : MonoBehaviour {
+    public GameObject moreBy;
+    private string url = "http://gameslist.example/GamesListAndroid.png";
+    IEnumerator Start() {
+        WWW www = new WWW(url);
+        yield return www;
+        // Responses of 5000 bytes or less leave the existing banner texture in place.
+        if (www.bytesDownloaded > 5000) {
+        	moreBy.renderer.material.mainTexture = www.texture;
+    	}
+    }
+    void Update () {
+ 
+    }
+}
