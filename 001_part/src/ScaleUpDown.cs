@@ -3,6 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public partial class ScaleUpDown : MonoBehaviour
 {		
+	public float maxSize;
+	public float minSize;
+	public float fluckSpeed;
+	public float locl;
+	public bool switcha;
+	public bool tut;
+
 	/// <summary>
 	/// Defaults apply when the component is created; values set in the Inspector replace them.
 	/// Oscillates uniform scale between minSize and maxSize.

@@ -3,6 +3,10 @@ using UnityEngine;
 [System.Serializable]
 public partial class Spin : MonoBehaviour
 {	
+	public float spinx;
+	public float spiny;
+	public float spinz;
+
 	public Spin() {
 	}
 	
