@@ -15,13 +15,14 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		static bool held, wasHeld;
 
-		/// <summary>The host's side: where the mouse is and whether its button is held this frame.</summary>
+		/// <summary>The host's side: where the mouse is and whether its button is held from the next frame on.</summary>
 		public static void SetMouse(Vector3 position, bool buttonHeld)
 		{
 			mousePosition = position;
-			wasHeld = held;
 			held = buttonHeld;
 		}
+
+		internal static void EndFrame() { wasHeld = held; }
 
 		public static bool GetMouseButtonDown(int button) { return held && !wasHeld; }
 

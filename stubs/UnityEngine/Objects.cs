@@ -163,6 +163,7 @@ namespace UnityEngine
 				if (o is GameObject g) { scene.RemoveAll(s => s == g || IsUnder(s, g)); }
 			}
 			doomed.Clear();
+			Input.EndFrame();
 		}
 
 		static bool IsUnder(GameObject g, GameObject root)
