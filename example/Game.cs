@@ -99,8 +99,8 @@ public class Game
 		ScaleUpDown pulse = gameplay.goButton.AddComponent<ScaleUpDown>();
 		pulse.minSize = 0.9f;
 		pulse.maxSize = 1.1f;
+		Button("BackFromGame", gameplay.goButton);
 		gameplay.instructions = Picture("Instructions", game);
-		Button("BackFromGame", gameplay.instructions);
 		gameplay.arenaDrawn = Picture("ArenaDrawn", game);
 		gameplay.playerCircleCounter = Text("PlayerCircleCounter", gameplay.arenaDrawn);
 		gameplay.playerSquareCounter = Text("PlayerSquareCounter", gameplay.arenaDrawn);
