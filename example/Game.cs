@@ -65,12 +65,9 @@ public class Game
 		GameObject floating = Make("BackgroundShapes", null);
 		floating.AddComponent<BackgroundShapes>().shapes = new[] { "Circle", "Square", "Triangle" }.Select(shape =>
 		{
-			GameObject face = Picture("Background" + shape, floating);
-			face.AddComponent<Spin>().spinz = 0.5f;
-			animateblink blink = face.AddComponent<animateblink>();
-			blink.face = face.GetComponent<SpriteRenderer>();
-			blink.blinkFace = new[] { new Sprite { name = shape + "Face" }, new Sprite { name = shape + "FaceBlink" } };
-			return face;
+			GameObject spinning = Picture("Background" + shape, floating);
+			spinning.AddComponent<Spin>().spinz = 0.5f;
+			return spinning;
 		}).ToArray();
 
 		GameObject other = gui.otherLORSADEX = Make("OtherLORSADEX", null);
@@ -114,6 +111,8 @@ public class Game
 		gameplay.bestScoreText = Text("BestScoreText", game);
 		gameplay.playerButtons = new[] { Button("CircleButton", game), Picture("CircleButtonOff", game), Button("SquareButton", game),
 			Picture("SquareButtonOff", game), Button("TriangleButton", game), Picture("TriangleButtonOff", game) };
+		gameplay.playerButtons[0].transform.position.x = -1.2f;
+		gameplay.playerButtons[4].transform.position.x = 1.2f;
 		gameplay.scoreCounter = Picture("ScoreCounter", game);
 		gameplay.scoreCounter2Text = Text("ScoreCounter2Text", gameplay.scoreCounter);
 		gameplay.scoreCounter2 = Picture("ScoreCounter2", game);
@@ -287,10 +286,17 @@ public class Game
 		return box;
 	}
 
+	/// <summary>A shape with a blinking face, or a pop effect.</summary>
 	static GameObject Prefab(string name, string tag)
 	{
 		GameObject g = Picture(name, null);
 		g.tag = tag;
+		if (tag != "BubblePop")
+		{
+			animateblink blink = g.AddComponent<animateblink>();
+			blink.face = g.GetComponent<SpriteRenderer>();
+			blink.blinkFace = new[] { new Sprite { name = name }, new Sprite { name = name + "Blink" } };
+		}
 		Engine.MakePrefab(g);
 		return g;
 	}

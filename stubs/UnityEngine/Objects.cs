@@ -18,11 +18,23 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.doomed.Add(obj); }
 
+		/// <summary>Copies the object with its components and children into the scene; references
+		/// inside the copied tree point at the copies.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = (original is Component c ? c.gameObject : (GameObject)original).Clone(null);
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject copy = (original is Component c ? c.gameObject : (GameObject)original).Clone(copies);
+			copy.name += "(Clone)";
+			copy.transform.parent = null;
 			copy.transform.position = position;
-			return original is Component ? copy.components.First(k => k.GetType() == original.GetType()) : copy;
+			foreach (Component k in copies.Values.OfType<Component>())
+			{
+				foreach (FieldInfo f in k.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (f.GetValue(k) is Object o && copies.TryGetValue(o, out Object mine)) { f.SetValue(k, mine); }
+				}
+			}
+			return copies[original];
 		}
 	}
 
@@ -63,18 +75,20 @@ namespace UnityEngine
 			return Engine.scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 
-		internal GameObject Clone(Transform parent)
+		internal GameObject Clone(Dictionary<Object, Object> copies)
 		{
-			GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name) { tag = tag, layer = layer, activeSelf = activeSelf };
+			GameObject copy = new GameObject(name) { tag = tag, layer = layer, activeSelf = activeSelf };
+			copies[this] = copy;
 			copy.components.Clear();
 			foreach (Component c in components)
 			{
 				Component k = c.Copy(copy);
-				if (k is Transform t) { copy.transform = t; t.parent = parent; }
+				copies[c] = k;
+				if (k is Transform t) { copy.transform = t; }
 			}
 			foreach (GameObject child in Engine.scene.Concat(Engine.prefabs).Where(g => g.transform.parent == transform).ToList())
 			{
-				child.Clone(copy.transform);
+				child.Clone(copies);
 			}
 			return copy;
 		}
