@@ -28,7 +28,7 @@ static class Fresh
 	{
 		MethodBase copy = new Context().LoadFromAssemblyName(typeof(Fresh).Assembly.GetName()).ManifestModule.ResolveMethod(body.Method.MetadataToken);
 		object target = RuntimeHelpers.GetUninitializedObject(copy.DeclaringType);
-		foreach (FieldInfo field in body.Target.GetType().GetFields()) { copy.DeclaringType.GetField(field.Name).SetValue(target, field.GetValue(body.Target)); }
+		foreach (FieldInfo field in body.Target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) { copy.DeclaringType.GetField(field.Name).SetValue(target, field.GetValue(body.Target)); }
 		TextWriter console = Console.Out;
 		try { copy.Invoke(target, null); }
 		catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
@@ -42,20 +42,25 @@ class Play
 	public readonly Game game;
 	readonly StringWriter output = new StringWriter();
 
-	public Play(string prefs = null)
+	/// <summary>Builds the scene, lets the test set it up as the editor would, and launches.</summary>
+	public Play(string prefs = null, Action<Game> setUp = null)
 	{
 		Console.SetOut(output);
 		game = new Game(prefs ?? Prefs());
+		if (setUp != null) { setUp(game); }
 		game.Launch();
 	}
 
-	/// <summary>A later launch, at the main menu.</summary>
+	/// <summary>A later launch with sound on, at the main menu.</summary>
 	public static Play Menu(params string[] saved)
 	{
-		Play play = new Play(Prefs(new[] { "First Time=1", "Times Opened=1" }.Concat(saved).ToArray()));
+		string[] usual = { "First Time=1", "Times Opened=1", "AudioEnabled=1" };
+		Play play = new Play(Prefs(saved.Concat(usual.Where(u => !saved.Any(s => s.Split('=')[0] == u.Split('=')[0]))).ToArray()));
 		play.Type("closeOtherLORSADEX");
 		return play;
 	}
+
+	public static string[] Saved() { return File.ReadAllLines(PlayerPrefs.path); }
 
 	public static string Prefs(params string[] saved)
 	{
@@ -66,11 +71,10 @@ class Play
 
 	public string Output { get { return output.ToString(); } }
 
-	/// <summary>Whether the last screen printed shows the object.</summary>
+	/// <summary>Whether the screen, as the example prints it now, shows the object (with its text or sprite).</summary>
 	public bool Shows(string name)
 	{
-		string screen = Output.Substring(Output.LastIndexOf("--- screen ---"));
-		return screen.Split('\n').Any(line => line.Trim() == name || line.TrimStart().StartsWith(name + " "));
+		return game.Screen().Split('\n').Any(line => line.Trim() == name || line.TrimStart().StartsWith(name + " "));
 	}
 
 	/// <summary>Types lines as a player would, and returns what they printed.</summary>
@@ -101,7 +105,22 @@ class Play
 	public void StartRound()
 	{
 		Type("GoButton");
-		WaitFor(() => game.gameplay.enemyCurrent >= game.gameplay.enemyMax);
+		WaitRound();
+	}
+
+	public void WaitRound() { WaitFor(() => Gameplay.roundGo && game.gameplay.enemyCurrent >= game.gameplay.enemyMax); }
+
+	/// <summary>From the game screen: a game of three misses.</summary>
+	public string LoseGame()
+	{
+		StartRound();
+		string lost = Answer(false);
+		for (int miss = 2; miss <= 3; miss++)
+		{
+			WaitRound();
+			lost += Answer(false);
+		}
+		return lost;
 	}
 
 	/// <summary>Adds a happy shape for each grumpy (and one circle more for a miss), then waits for the round's end.</summary>
