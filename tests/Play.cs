@@ -123,13 +123,13 @@ class Play
 		return lost;
 	}
 
-	/// <summary>Adds a happy shape for each grumpy (and one circle more for a miss), then waits for the round's end.</summary>
+	/// <summary>Adds the happy shapes that each grumpy still lacks (and one circle more for a miss), then waits for the round's end.</summary>
 	public string Answer(bool match)
 	{
 		string typed = "";
 		foreach (string kind in new[] { "Circle", "Square", "Triangle" })
 		{
-			for (int i = Count(kind); i > 0; i--) { typed += Type(kind + "Button"); }
+			for (int i = Count(kind) - Count("Player" + kind); i > 0; i--) { typed += Type(kind + "Button"); }
 		}
 		if (!match) { typed += Type("CircleButton"); }
 		return typed + WaitFor(() => Gameplay.roundEnded);
