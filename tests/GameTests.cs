@@ -128,7 +128,7 @@ public class GameTests
 		Fresh.Run(() =>
 		{
 			Play play = Play.Menu("Best Score=50", "Games Played=9");
-			play.Type("PlayNow");
+			play.Type("PlayNow", "GoButton");
 			string over = play.LoseGame();
 			Assert.DoesNotContain("Cheer", over);
 			play.Type("wait 1.6");

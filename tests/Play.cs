@@ -110,12 +110,11 @@ class Play
 
 	public void WaitRound() { WaitFor(() => Gameplay.roundGo && game.gameplay.enemyCurrent >= game.gameplay.enemyMax); }
 
-	/// <summary>From the game screen: a game of three misses.</summary>
+	/// <summary>Once Go is pressed: a game of three misses.</summary>
 	public string LoseGame()
 	{
-		StartRound();
-		string lost = Answer(false);
-		for (int miss = 2; miss <= 3; miss++)
+		string lost = "";
+		for (int miss = 1; miss <= 3; miss++)
 		{
 			WaitRound();
 			lost += Answer(false);

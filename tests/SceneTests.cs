@@ -151,8 +151,11 @@ public class SceneTests
 			{
 				Play play = new Play();
 				Assert.True(served.Wait(10000));
-				Thread.Sleep(300);
-				play.Type("wait 0.1");
+				for (int i = 0; i < 50 && (i < 10 || !play.Shows("MoreBy [MoreBy] {" + texture + "}")); i++)
+				{
+					Thread.Sleep(100);
+					play.Type("wait 0.1");
+				}
 				Assert.True(play.Shows("MoreBy [MoreBy] {" + texture + "}"));
 			});
 			Assert.StartsWith("GET http://gameslist.example/GamesListAndroid.png", asked);

@@ -6,7 +6,7 @@ using Unibill;
 
 namespace Unibill
 {
-	public enum UnibillState { SUCCESS, SUCCESS_WITH_ERRORS, CRITICAL_ERROR }
+	public enum UnibillState { SUCCESS }
 }
 
 public static class Unibiller

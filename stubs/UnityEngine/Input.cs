@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not rebuilt): mouse, touch and 2D raycasts, fed by the host.
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
