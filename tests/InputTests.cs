@@ -44,6 +44,7 @@ public class InputTests
 			background.transform.position = new Vector3(0, -10, 0);
 			Input.SetMouse(background.transform.position, true);
 			Assert.DoesNotContain("sound", play.Type("wait 0.1"));
+			Assert.Equal(-10, background.transform.position.y);
 			Input.SetMouse(background.transform.position, false);
 			Assert.DoesNotContain("sound", play.Type("wait 0.1"));
 			Assert.Equal(-10, background.transform.position.y);

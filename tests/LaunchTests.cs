@@ -15,6 +15,8 @@ public class LaunchTests
 			Assert.Contains("billing: ready", play.Output);
 			Assert.True(play.Shows("OtherLORSADEX") && play.Shows("GooglePlusQuestion"));
 			Assert.False(play.Shows("MainMenu") || play.Shows("OptionsMenu") || play.Shows("GameGUI"));
+			Assert.True(play.Shows("Background1") ^ play.Shows("Background2"));
+			Assert.False(play.Shows("Background3") || play.Shows("GameBackground"));
 			Assert.DoesNotContain("Play Games", play.Output);
 			play.Type("Back", "closeOtherLORSADEX");
 			Assert.False(play.Shows("OtherLORSADEX") || play.Shows("GooglePlusQuestion"));

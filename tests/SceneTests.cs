@@ -115,14 +115,16 @@ public class SceneTests
 			float least = 1, most = 1;
 			for (int i = 0; i < 200; i++)
 			{
+				float before = go.localScale.x;
 				play.game.Wait(Game.Frame);
+				Assert.Equal(0.002f, Math.Abs(go.localScale.x - before), 5);
 				least = Math.Min(least, go.localScale.x);
 				most = Math.Max(most, go.localScale.x);
 				Assert.Equal(go.localScale.x, go.localScale.y, 4);
 				Assert.Equal(go.localScale.x, go.localScale.z, 4);
 			}
-			Assert.InRange(least, 0.896f, 0.9f);
-			Assert.InRange(most, 1.1f, 1.104f);
+			Assert.InRange(least, 0.898f, 0.9f);
+			Assert.InRange(most, 1.1f, 1.102f);
 		});
 	}
 
