@@ -46,9 +46,7 @@ public class GameTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu();
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound();
 			string won = play.Answer(true);
 			Assert.Contains("ButtonPlayer plays WinRound", won);
 			string popped = play.Type("wait 1");
@@ -73,9 +71,7 @@ public class GameTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu();
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound();
 			play.Answer(true);
 			play.WaitRound();
 			Assert.Contains("ButtonPlayer plays Aww", play.Answer(false));
@@ -98,9 +94,7 @@ public class GameTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu("GplusEnabled=1");
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound("GplusEnabled=1");
 			play.Answer(true);
 			play.WaitRound();
 			play.Answer(false);
@@ -147,9 +141,7 @@ public class GameTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu("GplusEnabled=1", "Total Player Circles=4999");
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound("GplusEnabled=1", "Total Player Circles=4999");
 			string first = play.Answer(true) + play.Type("wait 1");
 			Assert.Contains("Play Games: achievement ACHIEVEMENT_ID_PLAYER_SHAPES unlocked", first);
 			Assert.Contains("Play Games: achievement ACHIEVEMENT_ID_GRUMPIES_DESTROYED at 1 steps", first);
@@ -171,9 +163,7 @@ public class GameTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu();
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound();
 			string kind = Kinds.First(k => Play.Count(k) > 0);
 			Assert.True(play.Shows(kind + "Tutorial"));
 			Assert.Single(Kinds, k => play.Shows(k + "Tutorial"));

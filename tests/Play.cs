@@ -101,6 +101,15 @@ class Play
 
 	public GameObject Find(string name) { return game.Find(name); }
 
+	/// <summary>A later launch, in the first round of a game, with every grumpy in.</summary>
+	public static Play FirstRound(params string[] saved)
+	{
+		Play play = Menu(saved);
+		play.Type("PlayNow");
+		play.StartRound();
+		return play;
+	}
+
 	/// <summary>From the game screen: Go, then waits until every grumpy of the round is in.</summary>
 	public void StartRound()
 	{

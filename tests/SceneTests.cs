@@ -51,9 +51,7 @@ public class SceneTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu();
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound();
 			SpriteRenderer face = new[] { "Circle", "Square", "Triangle" }.SelectMany(GameObject.FindGameObjectsWithTag).First().GetComponent<SpriteRenderer>();
 			string open = face.sprite.name;
 			string frames = "";
@@ -71,9 +69,7 @@ public class SceneTests
 	{
 		Fresh.Run(() =>
 		{
-			Play play = Play.Menu();
-			play.Type("PlayNow");
-			play.StartRound();
+			Play play = Play.FirstRound();
 			play.Answer(true);
 			play.game.gameplay.scoreCounter.transform.position = new Vector3(2, 3, 0);
 			play.Type("wait 0.1");
