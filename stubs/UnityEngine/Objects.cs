@@ -174,7 +174,12 @@ namespace UnityEngine
 			foreach (Object o in doomed.ToList())
 			{
 				o.destroyed = true;
-				if (o is GameObject g) { scene.RemoveAll(s => s == g || IsUnder(s, g)); }
+				if (!(o is GameObject g)) { continue; }
+				foreach (GameObject gone in scene.Where(s => s == g || IsUnder(s, g)).ToList())
+				{
+					gone.destroyed = true;
+					scene.Remove(gone);
+				}
 			}
 			doomed.Clear();
 			Input.EndFrame();
