@@ -188,7 +188,7 @@ public class Game
 	{
 		line = line.Trim();
 		Console.WriteLine("> " + line);
-		if (line.StartsWith("wait ")) { Wait(float.Parse(line.Substring(5), CultureInfo.InvariantCulture)); }
+		if (line.StartsWith("wait ") && float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) { Wait(seconds); }
 		else if (line != "") { Click(line); }
 		Console.Write(Screen());
 	}
