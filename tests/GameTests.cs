@@ -5,9 +5,7 @@ using Xunit;
 
 public class GameTests
 {
-	static readonly string[] Kinds = { "Circle", "Square", "Triangle" };
-
-	static int Grumpies() { return Kinds.Sum(Play.Count); }
+	static int Grumpies() { return Play.Kinds.Sum(Play.Count); }
 
 	static float Timer(Play play) { return (float)typeof(Gameplay).GetField("playerTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(play.game.gameplay); }
 
@@ -22,14 +20,14 @@ public class GameTests
 			Assert.Equal(0, Play.Count("PlayerCircle"));
 			play.StartRound();
 			Assert.Equal(1, Grumpies());
-			Vector3 at = Kinds.SelectMany(GameObject.FindGameObjectsWithTag).First().transform.position;
+			Vector3 at = Play.Kinds.SelectMany(GameObject.FindGameObjectsWithTag).First().transform.position;
 			Assert.InRange(at.x, -1.5f, 1.5f);
 			Assert.InRange(at.y, 4.15f, 6.15f);
 			Assert.True(play.Shows("CircleButton") && play.Shows("SquareButton") && play.Shows("TriangleButton"));
 			Assert.False(play.Shows("GoButton"));
 			play.Type("wait 1.5");
 			Assert.InRange(float.Parse(play.game.gameplay.playerTimerText.text), 4f, 4.8f);
-			string other = Kinds.First(k => Play.Count(k) == 0);
+			string other = Play.Kinds.First(k => Play.Count(k) == 0);
 			play.Type(other + "Button");
 			Assert.True(play.Shows("Player" + other + "Counter \"1\""));
 			Assert.Equal(1, Play.Count("Player" + other));
@@ -62,7 +60,7 @@ public class GameTests
 			play.WaitRound();
 			Assert.Equal(2, Grumpies());
 			Assert.Equal(0, Play.Count("BubblePop"));
-			Assert.Equal(0.9775f, GameObject.FindGameObjectsWithTag(Kinds.First(k => Play.Count(k) > 0))[0].transform.localScale.x, 4);
+			Assert.Equal(0.9775f, GameObject.FindGameObjectsWithTag(Play.Kinds.First(k => Play.Count(k) > 0))[0].transform.localScale.x, 4);
 		});
 	}
 
@@ -101,7 +99,7 @@ public class GameTests
 			play.WaitRound();
 			play.Answer(false);
 			play.WaitRound();
-			int[] grumpies = Kinds.Select(Play.Count).ToArray();
+			int[] grumpies = Play.Kinds.Select(Play.Count).ToArray();
 			string over = play.Answer(false);
 			Assert.Contains("ButtonPlayer plays Cheer", over);
 			Assert.Contains("Play Games: score 1 to LEADERBOARD_ID_BEST_SCORE", over);
@@ -164,9 +162,9 @@ public class GameTests
 		Fresh.Run(() =>
 		{
 			Play play = Play.FirstRound();
-			string kind = Kinds.First(k => Play.Count(k) > 0);
+			string kind = Play.Kinds.First(k => Play.Count(k) > 0);
 			Assert.True(play.Shows(kind + "Tutorial"));
-			Assert.Single(Kinds, k => play.Shows(k + "Tutorial"));
+			Assert.Single(Play.Kinds, k => play.Shows(k + "Tutorial"));
 			play.Type(kind + "Button");
 			Assert.False(play.Shows(kind + "Tutorial"));
 			play.Answer(true);
@@ -176,7 +174,7 @@ public class GameTests
 				play.Answer(true);
 			}
 			play.WaitRound();
-			Assert.DoesNotContain(Kinds, k => play.Shows(k + "Tutorial"));
+			Assert.DoesNotContain(Play.Kinds, k => play.Shows(k + "Tutorial"));
 		});
 	}
 }

@@ -39,6 +39,8 @@ static class Fresh
 /// <summary>One start of the example, with what it prints.</summary>
 class Play
 {
+	/// <summary>The grumpy shapes' tags; the happy ones are these behind "Player".</summary>
+	public static readonly string[] Kinds = { "Circle", "Square", "Triangle" };
 	public readonly Game game;
 	readonly StringWriter output = new StringWriter();
 
@@ -135,7 +137,7 @@ class Play
 	public string Answer(bool match)
 	{
 		string typed = "";
-		foreach (string kind in new[] { "Circle", "Square", "Triangle" })
+		foreach (string kind in Kinds)
 		{
 			for (int i = Count(kind) - Count("Player" + kind); i > 0; i--) { typed += Type(kind + "Button"); }
 		}

@@ -52,7 +52,7 @@ public class SceneTests
 		Fresh.Run(() =>
 		{
 			Play play = Play.FirstRound();
-			SpriteRenderer face = new[] { "Circle", "Square", "Triangle" }.SelectMany(GameObject.FindGameObjectsWithTag).First().GetComponent<SpriteRenderer>();
+			SpriteRenderer face = Play.Kinds.SelectMany(GameObject.FindGameObjectsWithTag).First().GetComponent<SpriteRenderer>();
 			string open = face.sprite.name;
 			string frames = "";
 			for (int i = 0; i < 180; i++)
