@@ -134,6 +134,21 @@ public class GameTests
 		});
 	}
 
+	[Theory]
+	[InlineData("Over 100=4", 0, false)]
+	[InlineData("Over 100=3", 100, true)]
+	public void TheTryTheOriginalQuestionAsksAtTheFourthGameScoring100(string saved, int score, bool asked)
+	{
+		Fresh.Run(() =>
+		{
+			Play play = Play.Menu(saved);
+			play.Type("PlayNow", "GoButton");
+			typeof(Gameplay).GetField("score", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, score);
+			play.LoseGame();
+			Assert.Equal(asked, play.Shows("TryOriginalInGame"));
+		});
+	}
+
 	[Fact]
 	public void SignedInScoresUnlockAchievementsAndEachPopAddsAStep()
 	{

@@ -74,6 +74,10 @@ public class InputTests
 			Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(50, 50) } };
 			play.game.Wait(Game.Frame);
 			Assert.True(play.Shows("MainMenu"));
+
+			Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(50, 50) }, new Touch { phase = TouchPhase.Began, position = at } };
+			play.game.Wait(Game.Frame);
+			Assert.Equal(at.y - 0.05f, options.position.y, 4);
 		});
 	}
 }

@@ -772,8 +772,8 @@ public class Gameplay : MonoBehaviour
 			}
 
 			// over100 counts games scoring 100 or more; the offer shows on the 4th, 8th and 16th
-			// such game. It is raised further down, so this check sees the count before this game.
-			if(SaveManager.over100 == 4)
+			// such game. It is raised further down, so these checks add this game to the count.
+			if(score >= 100 && SaveManager.over100 + 1 == 4)
 			{
 				GUIManager.questionOpen = true;
 				questionBackground.gameObject.SetActive(true);
@@ -781,7 +781,7 @@ public class Gameplay : MonoBehaviour
 				fadeBack = true;
 			}
 
-			if(SaveManager.over100 == 8)
+			if(score >= 100 && SaveManager.over100 + 1 == 8)
 			{
 				GUIManager.questionOpen = true;
 				questionBackground.gameObject.SetActive(true);
@@ -789,7 +789,7 @@ public class Gameplay : MonoBehaviour
 				fadeBack = true;
 			}
 
-			if(SaveManager.over100 == 16)
+			if(score >= 100 && SaveManager.over100 + 1 == 16)
 			{
 				GUIManager.questionOpen = true;
 				questionBackground.gameObject.SetActive(true);
@@ -813,7 +813,7 @@ public class Gameplay : MonoBehaviour
 			Social.ReportScore(score, "LEADERBOARD_ID_BEST_SCORE", (bool success) => {});
 			}
 
-			// Scores of 100 or more raise over100, which the checks above use on later games.
+			// Scores of 100 or more raise over100, which the checks above read before this game counts.
 			if(score >= 100)
 			{SaveManager.over100 += 1;
 				Debug.Log(SaveManager.over100);

@@ -52,9 +52,7 @@ public class InputManager : MonoBehaviour {
 	
 	private void GetTouches () { //Same as getclicks, but for touch
 		foreach (Touch touch in Input.touches) {
-			// Every pass reads the first touch's position, so all touch phases are tested at that
-			// one point.
-			inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position); //Get touch position
+			inputPos = Camera.main.ScreenToWorldPoint(touch.position); //Get touch position
 			inputPos.z = 0;
 			
 			if (touch.phase == TouchPhase.Began && touch.phase != TouchPhase.Canceled) { //When touch began
