@@ -338,11 +338,13 @@ public class GUIManager : MonoBehaviour {
 		}
 		if (quitGame == true) {
 			delayBit += Time.deltaTime;
-			if (delayBit >= 0.25f && delayBit <= 0.5f) {
+			if (delayBit >= 0.25f && delayBit - Time.deltaTime < 0.25f) {
 				PlayGamesPlatform.Instance.SignOut ();
 			}
 			if(delayBit >= 0.5f){
 				bannerView.Destroy();
+				quitGame = false;
+				UnityEngine.Application.Quit();
 			}
 		}
 	}

@@ -7,8 +7,8 @@ public class MoreByDownload : MonoBehaviour {
     IEnumerator Start() {
         WWW www = new WWW(url);
         yield return www;
-        // Responses of 5000 bytes or less leave the existing banner texture in place.
-        if (www.bytesDownloaded > 5000) {
+        // Failed responses, and those of 5000 bytes or less, leave the existing banner texture in place.
+        if (www.error == null && www.bytesDownloaded > 5000) {
         	moreBy.renderer.material.mainTexture = www.texture;
     	}
     }

@@ -50,19 +50,29 @@ namespace UnityEngine
 		public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
 	}
 
-	/// <summary>A real HTTP GET (the standard http_proxy setting applies), waited on by yield return.</summary>
+	/// <summary>A real HTTP GET (the standard http_proxy setting applies), waited on by yield return.
+	/// An error status keeps its body, as Unity's does, and sets error.</summary>
 	public class WWW
 	{
 		readonly string url;
 		readonly Task<byte[]> download;
+		string status;
 
 		public WWW(string url)
 		{
 			this.url = url;
-			download = new HttpClient().GetByteArrayAsync(url);
+			download = Get();
+		}
+
+		async Task<byte[]> Get()
+		{
+			HttpResponseMessage answer = await new HttpClient().GetAsync(url);
+			if (!answer.IsSuccessStatusCode) { status = (int)answer.StatusCode + " " + answer.ReasonPhrase; }
+			return await answer.Content.ReadAsByteArrayAsync();
 		}
 
 		public bool isDone { get { return download.IsCompleted; } }
+		public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : status; } }
 		public int bytesDownloaded { get { return download.IsCompletedSuccessfully ? download.Result.Length : 0; } }
 		public Texture2D texture { get { return new Texture2D { name = url }; } }
 	}

@@ -55,5 +55,8 @@ namespace UnityEngine
 	{
 		/// <summary>The phone's browser and store are the host's: the address is printed.</summary>
 		public static void OpenURL(string url) { System.Console.WriteLine("open " + url); }
+
+		/// <summary>Ending the app is the host's: it is printed.</summary>
+		public static void Quit() { System.Console.WriteLine("app: quit"); }
 	}
 }
