@@ -1,7 +1,5 @@
 using System;
 
-using GoogleMobileAds.Api;
-
 namespace GooglePlayGames
 {
     /// <summary>
